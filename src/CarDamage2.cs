@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.Vehicles.Car;
-using com.ootii.Cameras;
 
 public class CarDamage2 : MonoBehaviour {
 
