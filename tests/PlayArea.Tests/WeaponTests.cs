@@ -34,13 +34,19 @@ public class WeaponTests : PlayTest
 		Assert.Equal(Vector3.zero, Body(scene).velocity);
 	}
 
-	[Fact]
-	public void WithTheOpponentOutOfSightMissilesFlyUnguidedAtMostEveryOnePointThreeSeconds()
+	static PlayAreaScene FireOutOfSight()
 	{
 		PlayAreaScene scene = Play();
 		scene.Opponent.GetComponent<MeshRenderer>().isVisible = false;
 		Engine.Frame(0.02f);
 		scene.Hud.Fire_Missile();
+		return scene;
+	}
+
+	[Fact]
+	public void WithTheOpponentOutOfSightMissilesFlyUnguidedAtMostEveryOnePointThreeSeconds()
+	{
+		PlayAreaScene scene = FireOutOfSight();
 		scene.Hud.Fire_Missile();
 		Assert.Equal(2, Count("Missile"));
 		MissileShoot missile = Object.FindObjectOfType<MissileShoot>();
@@ -56,10 +62,7 @@ public class WeaponTests : PlayTest
 	[Fact]
 	public void AMissileExplodesOnItsFirstCollision()
 	{
-		PlayAreaScene scene = Play();
-		scene.Opponent.GetComponent<MeshRenderer>().isVisible = false;
-		Engine.Frame(0.02f);
-		scene.Hud.Fire_Missile();
+		FireOutOfSight();
 		MissileShoot missile = Object.FindObjectOfType<MissileShoot>();
 		missile.gameObject.SendMessage("OnCollisionEnter", null);
 		missile.gameObject.SendMessage("OnCollisionEnter", null);
