@@ -166,11 +166,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject o in objects.ToArray())
-			{
-				o.destroyed = true;
-				o.components.ForEach(c => c.destroyed = true);
-			}
-			objects.Clear();
+				Remove(o);
 			pending.Clear();
 			invokes.Clear();
 			destroys.Clear();
