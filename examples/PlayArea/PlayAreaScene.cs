@@ -111,8 +111,9 @@ public class PlayAreaScene
 		guns.Missile_End_Position = new[] { Part("MissileEndL", car, new Vector3(-1, 1, 2)).transform, Part("MissileEndR", car, new Vector3(1, 1, 2)).transform };
 		GameObject missile = Prefab("Missile");
 		missile.AddComponent<Collider>();
-		missile.AddComponent<MissileShoot>().Explosion = Prefab("Explosion");
-		missile.GetComponent<MissileShoot>().Explosion.AddComponent<Expoed_Car>();
+		GameObject explosion = Prefab("Explosion");
+		explosion.AddComponent<Expoed_Car>();
+		missile.AddComponent<MissileShoot>().Explosion = explosion;
 		guns.Missile_Object = missile.transform;
 		guns.Missile_Muzzle = Prefab("MissileMuzzle");
 
