@@ -74,6 +74,7 @@ public class CharacterWalking : MonoBehaviour {
 		GetComponent<Animation> ().Stop ("death");
 		Walk = true ;
         Reset=true;
+		StopCoroutine ("AccidentCheck");
 	}
 	
 	IEnumerator AccidentCheck()

@@ -71,6 +71,7 @@ public class CharacterWalkinggirl : MonoBehaviour {
 		GetComponent<Animation> ().Stop ("death");
 		Walk = true ;
         Reset=true;
+		StopCoroutine ("AccidentCheck");
 	}
 	
 	IEnumerator AccidentCheck()

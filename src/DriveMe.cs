@@ -346,6 +346,10 @@ public class DriveMe : MonoBehaviour
             }
             if (Input.GetKey("up") || forCheck)
             {
+                foreach (GameObject go in brakelight)
+                {
+                    go.SetActive(false);
+                }
                 // While the rear wheels still turn backward, forward input brakes first. An rpm
                 // between -1 and 1 counts as stopped.
                 if (RearLeftWheel.rpm < (-1.0f) || RearRightWheel.rpm < (-1.0f))
@@ -738,6 +742,7 @@ public class DriveMe : MonoBehaviour
                 planeimg.texture = planered;
                 PlayerPrefs.SetInt("plane", 0);
                 gameObject.GetComponent<Animation>()["Take 001"].speed = -1.0f;
+                gameObject.GetComponent<Animation>()["Take 001"].time = gameObject.GetComponent<Animation>()["Take 001"].length;
                 gameObject.GetComponent<Animation>().Play("Take 001");
                 GetComponent<Rigidbody>().useGravity = true;
                 GetComponent<Rigidbody>().isKinematic = false;

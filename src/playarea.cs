@@ -146,14 +146,14 @@ public class playarea : MonoBehaviour
 
 	/// <summary>
 	/// WaitForSeconds uses scaled time, so the countdown stops while Time.timeScale is 0, for
-	/// example when paused. The test is for exactly zero, so the alert fires once as the count
-	/// passes from 1 to 0.
+	/// example when paused. The count stops at zero, so a refuel that brings no fuel shows the alert
+	/// again at the next tick.
 	/// </summary>
 	IEnumerator GoTimer()
 	{
 		while (true) {  
 			yield return new WaitForSeconds (1f);
-			TimeS--;
+			TimeS = Mathf.Max (TimeS - 1, 0);
 
 			if (TimeS == 0) {
 				StopCoroutine ("GoTimer");
@@ -266,6 +266,7 @@ public class playarea : MonoBehaviour
 		} else {
 			NoInternetAlert.enabled = true;
 		}
+		www.Dispose ();
 		StopCoroutine ("checkInternetConnection");
 	}
 
@@ -373,6 +374,7 @@ public class playarea : MonoBehaviour
 		} else {
 			NoInternetAlert.enabled = true;
 		}
+		www.Dispose ();
 		StopCoroutine ("checkInternetConnection");
 	}
 
@@ -456,7 +458,7 @@ public class playarea : MonoBehaviour
 			var DM = Cars2.GetComponent<DriveMe> ();
 			DM.booster = true;
 			// Gas, brake, settings and gearing are locked for the whole boost and unlocked by
-			// BoosterStart.
+			// BoosterStart, which keeps the other panel's button locked while a panel is open.
 			gas123.interactable = false;
 			brack123.interactable = false;
 			setting123.interactable = false;
@@ -477,8 +479,8 @@ public class playarea : MonoBehaviour
 		DM.booster = false;
 		gas123.interactable = true;
 		brack123.interactable = true;
-		setting123.interactable = true;
-		gearing123.interactable = true;
+		setting123.interactable = gear;
+		gearing123.interactable = set;
 		StopCoroutine ("BoosterStart");
 	}
 

@@ -49,22 +49,23 @@ public class weapons : MonoBehaviour
 			yield return new WaitForSeconds (0.3f);
 			GameObject GO;
 			GO = GameObject.FindWithTag ("AI_R");
-			bodyRenderer =GO.GetComponent<MeshRenderer> ();
+			if (GO)
+				bodyRenderer =GO.GetComponent<MeshRenderer> ();
 		}
 		}
 
 	void Update ()
 	{
-		// While the fire button is held, a volley goes out every 0.2 seconds.
+		// While the fire button is held, a volley goes out every FireRate seconds.
 		if (FireC && nxt <= Time.time)
 		{
-			nxt = Time.time + 0.2f;
+			nxt = Time.time + FireRate;
 			Fire_Bullet ();
 		}
 
 		// isVisible is true when any camera renders the opponent. Only then is it locked as the
 		// missile target.
-		if (bodyRenderer.isVisible) {
+		if (bodyRenderer && bodyRenderer.isVisible) {
 		
 			Shoot_Target = bodyRenderer.gameObject;
 

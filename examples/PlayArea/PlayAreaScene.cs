@@ -99,6 +99,7 @@ public class PlayAreaScene
 		drive.dust = Part("DustEffect", car, Vector3.zero).AddComponent<ParticleSystem>();
 
 		weapons guns = drive.Fire = car.AddComponent<weapons>();
+		guns.FireRate = 0.2f;
 		guns.GunEnd_position = new[] { Part("GunEnd", car, new Vector3(0, 1, 2)).transform };
 		GameObject bullet = Prefab("Bullet");
 		bullet.AddComponent<Collider>();

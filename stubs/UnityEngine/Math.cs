@@ -155,6 +155,7 @@ namespace UnityEngine
 		public static float Clamp(float value, float min, float max) { return Math.Clamp(value, min, max); }
 		internal static float Clamp01(float value) { return Math.Clamp(value, 0f, 1f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+		public static int Max(int a, int b) { return Math.Max(a, b); }
 
 		/// <summary>The shortest signed turn from current to target, from -180 to 180.</summary>
 		public static float DeltaAngle(float current, float target)

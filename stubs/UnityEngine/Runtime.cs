@@ -68,7 +68,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A real HTTP GET, through the proxy of the http_proxy setting when one is set.</summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		readonly Task<string> request;
 
@@ -92,6 +92,9 @@ namespace UnityEngine
 
 		internal bool isDone { get { return request.IsCompleted; } }
 		public string error { get { return isDone ? request.Result : null; } }
+
+		/// <summary>The request's client is released as soon as it answers, so nothing is left to free.</summary>
+		public void Dispose() { }
 	}
 
 	/// <summary>There are no asset files: a load hands back a blank placeholder prefab of that name.</summary>

@@ -135,6 +135,8 @@ public class FlightTests : PlayTest
 			scene.Touch("City", null);
 		Assert.False(DriveMe.IsFlyCar || Drive(scene).IsFan);
 		Assert.True(Body(scene).useGravity);
-		Assert.Equal(-1f, scene.Cars[0].GetComponent<Animation>()["Take 001"].speed);
+		AnimationState clip = scene.Cars[0].GetComponent<Animation>()["Take 001"];
+		Assert.Equal(-1f, clip.speed);
+		Assert.Equal(clip.length, clip.time);
 	}
 }

@@ -166,6 +166,29 @@ public class SoundAndFuelTests : PlayTest
 	}
 
 	[Fact]
+	public void RefuelWhoseRewardNeverComesRunsOutAgainAtTheNextTick()
+	{
+		TcpListener responder = Responder();
+		try
+		{
+			PlayAreaScene scene = OutOfFuel("http://" + responder.LocalEndpoint);
+			UnityEngine.Object.Destroy(scene.Ads.gameObject);
+			Engine.Frame(0.02f);
+			scene.Hud.ReFuel();
+			RunUntil(() => Time.timeScale == 1);
+			Run(1);
+			Assert.True(scene.Hud.LowFuelAlert.enabled);
+			Assert.Equal(0f, Time.timeScale);
+			Assert.Equal("00:00", scene.Hud.Timer.text);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("http_proxy", null);
+			responder.Stop();
+		}
+	}
+
+	[Fact]
 	public void RefuelWithoutAConnectionShowsTheAlertAndStaysFrozen()
 	{
 		TcpListener closed = new TcpListener(IPAddress.Loopback, 0);

@@ -34,6 +34,19 @@ public class WeaponTests : PlayTest
 		Assert.Equal(Vector3.zero, Body(scene).velocity);
 	}
 
+	[Fact]
+	public void AnOpponentThatComesBackAfterOneIsDestroyedIsTargetedAgain()
+	{
+		PlayAreaScene scene = Play();
+		Object.Destroy(scene.Opponent);
+		Run(0.5f);
+		GameObject respawned = new GameObject("AI") { tag = "AI_R" };
+		respawned.AddComponent<MeshRenderer>();
+		Run(0.4f);
+		scene.Hud.Fire_Missile();
+		Assert.Same(respawned, Object.FindObjectOfType<MissileShoot>().Target_AI);
+	}
+
 	static PlayAreaScene FireOutOfSight()
 	{
 		PlayAreaScene scene = Play();

@@ -90,6 +90,13 @@ public class WorldTests : PlayTest
 		Assert.Equal(0, girl.curentObj);
 		walker.SendMessage("OnTriggerEnter", scene.Cars[0].GetComponent<Collider>());
 		Assert.True(scene.Sound.girl.isPlaying && !girl.Walk);
+		Run(20.5f);
+		Assert.True(girl.Walk);
+		Run(3);
+		walker.SendMessage("OnTriggerEnter", scene.Cars[0].GetComponent<Collider>());
+		Vector3 hitAgainAt = walker.transform.position;
+		Run(15);
+		Assert.Equal(hitAgainAt, walker.transform.position);
 	}
 
 	[Theory]
